@@ -1,0 +1,45 @@
+using System;
+using System.Threading.Tasks;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+using TorroRex.DataSeeder.Services.Contracts;
+using TorroRex.DataSeeder.Services;
+
+namespace TorroRex.DataSeeder
+{
+    class Program
+    {
+        static async Task Main(string[] args)
+        {
+            try
+            {
+                var host = Host.CreateDefaultBuilder(args).ConfigureServices((ctx,services) => {
+                    services.AddSingleton<IDataSeederEngine, OperationEngine>();
+                    services.AddScoped<IConfigurationRoot>(v => new ConfigurationBuilder()
+                      .AddJsonFile("appsettings.json")
+                      .Build());
+                }).Build();              
+
+                IDataSeederEngine dataSeeder = host.Services.GetRequiredService<IDataSeederEngine>();
+
+                // IConfigurationRoot is registered as scoped but resolved here from the root
+                // provider, so this instance lives as long as the host; the JSON file is read now,
+                // and a missing appsettings.json throws into the catch below.
+                IConfigurationRoot config = host.Services.GetRequiredService<IConfigurationRoot>();
+
+                // Seeding starts before the host runs; RunAsync then keeps the process alive until
+                // shutdown.
+                dataSeeder.Start();
+
+                await host.RunAsync();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("ERROR: " + ex.Message);
+                // Holds the console open so the error stays readable.
+                Console.ReadKey();
+            }
+        }
+    }
+}
