@@ -1,8 +1,5 @@
 using TorroRex.DataSeeder.Services.Contracts;
-using TorroRex.DataSeeder.StartupConfigurations;
-using TorroRex.Entities.Configurations.Database;
 using TorroRex.Entities.Database.Models;
-using TorroRex.Entities.ViewModels.Database.Models;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
 using System.Data.SqlClient;

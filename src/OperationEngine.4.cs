@@ -141,7 +141,7 @@ namespace TorroRex.DataSeeder.Services
                 .RuleFor(x => x.FileUrl, f => "http://" + _webIp + "/attachments/en/carousel/" + fileNamesEn[f.IndexFaker])
                 .RuleFor(x => x.UploadedFileType, f => AttachmentFileType.Image)
                 .RuleFor(x => x.Category, f => AttachmentCategory.CWImage)
-                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.en)
+                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.English)
                 .Generate(fileNamesEn.Count));
             // Arabic attachments follow the English ones in the returned list, and IndexFaker
             // restarts at zero for this new faker, so indexes line up with fileNamesAr.
@@ -152,7 +152,7 @@ namespace TorroRex.DataSeeder.Services
                 .RuleFor(x => x.FileUrl, f => "http://" + _webIp + "/attachments/ar/carousel/" + fileNamesAr[f.IndexFaker])
                 .RuleFor(x => x.UploadedFileType, f => AttachmentFileType.Image)
                 .RuleFor(x => x.Category, f => AttachmentCategory.CWImage)
-                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.ar)
+                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.Arabic)
                 .Generate(fileNamesAr.Count));
 
             return attachments;

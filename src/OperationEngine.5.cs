@@ -1,10 +1,7 @@
 using Bogus;
-using TorroRex.DataSeeder.Extensions;
 using TorroRex.DataSeeder.Services.Contracts;
 using TorroRex.Entities.Database.Models;
 using TorroRex.Entities.Enums;
-using TorroRex.Entities.Models;
-using TorroRex.Entities.Parameters;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,7 +38,7 @@ namespace TorroRex.DataSeeder.Services
                 .RuleFor(x => x.FileUrl, f => $"http://{_webIp}/attachments/en/interest/{fileNamesEn[fileNameIndex]}")
                 .RuleFor(x => x.UploadedFileType, f => AttachmentFileType.Image)
                 .RuleFor(x => x.Category, f => AttachmentCategory.InstructorProfilePicture)
-                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.En)
+                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.English)
                 .RuleFor(x => x.InterestId, f => interest.Id)
                 .Generate(1));
 
@@ -56,7 +53,7 @@ namespace TorroRex.DataSeeder.Services
                 .RuleFor(x => x.FileUrl, f => $"http://{_webIp}/attachments/ar/interest/{fileNamesAr[fileNameIndex]}")
                 .RuleFor(x => x.UploadedFileType, f => AttachmentFileType.Image)
                 .RuleFor(x => x.Category, f => AttachmentCategory.InstructorProfilePicture)
-                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.Ar)
+                .RuleFor(x => x.FileLanguage, f => ServiceLanguage.Arabic)
                 .RuleFor(x => x.InterestId, f => interest.Id)
                 .Generate(1));
             }

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text.Json;
 using TorroRex.Entities.Database.Models;
 using TorroRex.Entities.Enums;
-using TorroRex.Entities.SettingModels;
 using Microsoft.Extensions.Configuration;
 
 namespace TorroRex.DataSeeder.Services

@@ -1,0 +1,10 @@
+namespace TorroRex.Entities.Enums
+{
+    /// <summary>
+    /// Whether a record is shown.
+    /// </summary>
+    public enum ActiveStatus
+    {
+        Active
+    }
+}

@@ -1,0 +1,10 @@
+namespace TorroRex.Entities.Enums
+{
+    /// <summary>
+    /// How a plan is paid.
+    /// </summary>
+    public enum PaymentType
+    {
+        MonthlyPayment
+    }
+}

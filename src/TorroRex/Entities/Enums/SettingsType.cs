@@ -1,0 +1,10 @@
+namespace TorroRex.Entities.Enums
+{
+    /// <summary>
+    /// The key of a setting.
+    /// </summary>
+    public enum SettingsType
+    {
+        CWEntityCount
+    }
+}
