@@ -196,7 +196,7 @@ namespace TorroRex.DataSeeder.Services
                 // is built.
                 carouselAttachments = cn.Query<Attachment>(sqlCarouselAttachments, commandTimeout: null, buffered: true).ToList();
 
-                var carouselEntities = GenerateCarousel(carouselAttachments.Where(t => t.FileLanguage == ServiceLanguage.Arabic).Select(t => t.FileUrl), carouselAttachments.Where(t => t.FileLanguage == ServiceLanguage.English).Select(t => t.FileUrl));
+                var carouselEntities = GenerateCarousel(carouselAttachments.Where(t => t.FileLanguage == ServiceLanguage.English).Select(t => t.FileUrl), carouselAttachments.Where(t => t.FileLanguage == ServiceLanguage.Arabic).Select(t => t.FileUrl));
 
                 // Insert carousel landing page
                 var sqlCarouselEntities = GenerateInsertSQL<CarouselEntity>(carouselEntities, "dbo", false);
