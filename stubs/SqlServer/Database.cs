@@ -252,7 +252,9 @@ namespace SqlServerStandIn
                 return null;
             }
 
-            var text = value.Text;
+            // A '...' literal is varchar in the code page of the default Latin collation, so
+            // characters outside Latin-1 become '?'; an N'...' literal keeps them all.
+            var text = value.Kind == 's' ? Encoding.Latin1.GetString(Encoding.Latin1.GetBytes(value.Text)) : value.Text;
             bool isNumber = value.Kind == '0';
             var invariant = CultureInfo.InvariantCulture;
             bool isDecimal = decimal.TryParse(text.Trim(), NumberStyles.Float, invariant, out var number);
@@ -335,8 +337,8 @@ namespace SqlServerStandIn
 
         #region Parsing
         /// <summary>
-        /// A token: Kind is 'w' for a bare word, 'q' for a bracketed name, 's' for a string
-        /// literal, '0' for a number, else the symbol itself.
+        /// A token: Kind is 'w' for a bare word, 'q' for a bracketed name, 's' for a '...' string
+        /// literal, 'N' for an N'...' one, '0' for a number, else the symbol itself.
         /// </summary>
         private readonly record struct Token(char Kind, string Text)
         {
@@ -392,7 +394,7 @@ namespace SqlServerStandIn
                             i += sql[i] == '\'' ? 1 : 0;
                         }
                         i++;
-                        _tokens.Add(new Token('s', text.ToString()));
+                        _tokens.Add(new Token(c == '\'' ? 's' : 'N', text.ToString()));
                     }
                     else if (char.IsDigit(c) || (c is '-' or '+' or '.' && char.IsDigit(next)))
                     {
@@ -575,7 +577,7 @@ namespace SqlServerStandIn
             private Token Value()
             {
                 var value = Next();
-                if (value.Kind is 's' or '0' || (value.Kind == 'w' && value.Text.Equals("NULL", StringComparison.OrdinalIgnoreCase)))
+                if (value.Kind is 's' or 'N' or '0' || (value.Kind == 'w' && value.Text.Equals("NULL", StringComparison.OrdinalIgnoreCase)))
                 {
                     return value;
                 }
