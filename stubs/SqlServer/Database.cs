@@ -32,7 +32,6 @@ namespace SqlServerStandIn
         public byte Scale;
         public bool Nullable = true;
         public bool Identity;
-        public bool PrimaryKey;
     }
 
     public sealed class Table
@@ -122,6 +121,10 @@ namespace SqlServerStandIn
         #region Statements
         private Result CreateTable(string schema, string name, List<Column> columns)
         {
+            if (schema != null && !schema.Equals("dbo", StringComparison.OrdinalIgnoreCase))
+            {
+                throw new SqlError(2760, $"The specified schema name \"{schema}\" either does not exist or you do not have permission to use it.");
+            }
             if (_tables.ContainsKey(name))
             {
                 throw new SqlError(2714, $"There is already an object named '{name}' in the database.");
@@ -164,10 +167,6 @@ namespace SqlServerStandIn
                     else
                     {
                         values[i] = Convert(table, column, at < 0 ? Token.Null : row[at]);
-                    }
-                    if (column.PrimaryKey && table.Rows.Concat(inserted).Any(r => Equals(r[i], values[i])))
-                    {
-                        throw new SqlError(2627, $"Violation of PRIMARY KEY constraint 'PK_{table.Name}'. Cannot insert duplicate key in object 'dbo.{table.Name}'. The duplicate key value is ({values[i]}).");
                     }
                 }
                 inserted.Add(values);
@@ -255,6 +254,15 @@ namespace SqlServerStandIn
             // A '...' literal is varchar in the code page of the default Latin collation, so
             // characters outside Latin-1 become '?'; an N'...' literal keeps them all.
             var text = value.Kind == 's' ? Encoding.Latin1.GetString(Encoding.Latin1.GetBytes(value.Text)) : value.Text;
+            if (column.Type == "NVARCHAR")
+            {
+                if (text.Length > column.Length)
+                {
+                    throw new SqlError(2628, $"String or binary data would be truncated in table 'dbo.{table.Name}', column '{column.Name}'. Truncated value: '{text[..column.Length]}'.");
+                }
+                return text;
+            }
+
             bool isNumber = value.Kind == '0';
             var invariant = CultureInfo.InvariantCulture;
             bool isDecimal = decimal.TryParse(text.Trim(), NumberStyles.Float, invariant, out var number);
@@ -266,12 +274,6 @@ namespace SqlServerStandIn
 
             switch (column.Type)
             {
-                case "NVARCHAR":
-                    if (text.Length > column.Length)
-                    {
-                        throw new SqlError(2628, $"String or binary data would be truncated in table 'dbo.{table.Name}', column '{column.Name}'. Truncated value: '{text[..column.Length]}'.");
-                    }
-                    return text;
                 case "INT":
                     if (!isNumber && !int.TryParse(text.Trim(), NumberStyles.AllowLeadingSign, invariant, out _))
                     {
@@ -563,8 +565,8 @@ namespace SqlServerStandIn
                     }
                     else if (Word("PRIMARY"))
                     {
+                        // Only identity columns are keys here, and they are unique already.
                         Expect("KEY");
-                        column.PrimaryKey = true;
                         column.Nullable = false;
                     }
                     else
