@@ -121,7 +121,7 @@ namespace SqlServerStandIn
         #region Statements
         private Result CreateTable(string schema, string name, List<Column> columns)
         {
-            if (schema != null && !schema.Equals("dbo", StringComparison.OrdinalIgnoreCase))
+            if (!IsDbo(schema))
             {
                 throw new SqlError(2760, $"The specified schema name \"{schema}\" either does not exist or you do not have permission to use it.");
             }
@@ -222,11 +222,19 @@ namespace SqlServerStandIn
 
         private Table Find(string schema, string name)
         {
-            if ((schema == null || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase)) && _tables.TryGetValue(name, out var table))
+            if (IsDbo(schema) && _tables.TryGetValue(name, out var table))
             {
                 return table;
             }
             throw new SqlError(208, $"Invalid object name '{(schema == null ? "" : schema + ".")}{name}'.");
+        }
+
+        /// <summary>
+        /// Every table lives in dbo, the schema that a name without one means too.
+        /// </summary>
+        private static bool IsDbo(string schema)
+        {
+            return schema == null || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase);
         }
 
         private static Column Find(Table table, string name)
