@@ -149,7 +149,7 @@ namespace TorroRex.DataSeeder.Services
    new Nationality { NameAR = "تشاد", NameEN = "Chad", SematiNationalityId = 405},
    new Nationality { NameAR = "تنزانيا", NameEN = "Tanzania", SematiNationalityId = 406},
    new Nationality { NameAR = "توجو", NameEN = "Togo", SematiNationalityId = 407},
-   new Nationality { NameAR = "جابون", NameEN = "Answer", SematiNationalityId = 408},
+   new Nationality { NameAR = "جابون", NameEN = "Gabon", SematiNationalityId = 408},
    new Nationality { NameAR = "غامبيا", NameEN = "Gambia", SematiNationalityId = 409},
    new Nationality { NameAR = "جزر القمر", NameEN = "Comoros", SematiNationalityId = 410},
    new Nationality { NameAR = "جنوب  افريقيا", NameEN = "South Africa", SematiNationalityId = 411},

@@ -13,8 +13,6 @@ namespace TorroRex.DataSeeder.Services
         /// <summary>
         /// Returns the fixed country list in display order, each entry carrying an Arabic and an
         /// English name. No ids are set here, so any keys must come from the database on insert.
-        /// The English names are not unique: "Myanmar" appears twice with different Arabic names.
-        /// Any lookup or unique index on NameEN would therefore hit a duplicate.
         /// </summary>
         IEnumerable<Country> GetCountries()
         {
@@ -78,7 +76,6 @@ namespace TorroRex.DataSeeder.Services
                 new Country() { NameAR = "انقوش", NameEN = "Anquosh"},
                 new Country() { NameAR = "تتارستان", NameEN = "Tatarstan"},
                 new Country() { NameAR = "تيمور الشرقية", NameEN = "East Timor"},
-                new Country() { NameAR = "ميانمار", NameEN = "Myanmar"},
                 new Country() { NameAR = "اثيوبيا", NameEN = "Ethiopia"},
                 new Country() { NameAR = "اوغندة", NameEN = "Uganda"},
                 new Country() { NameAR = "بوتسوانا", NameEN = "Botswana"},
@@ -86,7 +83,7 @@ namespace TorroRex.DataSeeder.Services
                 new Country() { NameAR = "تشاد", NameEN = "Chad"},
                 new Country() { NameAR = "تنزانيا", NameEN = "Tanzania"},
                 new Country() { NameAR = "توجو", NameEN = "Togo"},
-                new Country() { NameAR = "جابون", NameEN = "Answer"},
+                new Country() { NameAR = "جابون", NameEN = "Gabon"},
                 new Country() { NameAR = "غامبيا", NameEN = "Gambia"},
                 new Country() { NameAR = "جزر القمر", NameEN = "Comoros"},
                 new Country() { NameAR = "جنوب  افريقيا", NameEN = "South Africa"},
@@ -185,7 +182,7 @@ namespace TorroRex.DataSeeder.Services
                 .RuleFor(x => x.Price, f => f.Random.Number(10, 100))
                 .RuleFor(x => x.MonthlyCost, f => f.Random.Number(1, 10))
                 .RuleFor(x => x.PaymentType, f => PaymentType.MonthlyPayment)
-                .RuleFor(x => x.ExpirationDate, f => DateTime.Parse("2023-01-01"))
+                .RuleFor(x => x.ExpirationDate, f => DateTime.Now.AddYears(1))
                 .RuleFor(x => x.DisplayNameEN, f => new Bogus.DataSets.Lorem("en").Word())
                 .RuleFor(x => x.DisplayNameAR, f => new Bogus.DataSets.Lorem(_locale).Word())
                 .RuleFor(x => x.DataAllEN, f => new Bogus.DataSets.Lorem("en").Sentence(3))

@@ -102,7 +102,7 @@ namespace TorroRex.DataSeeder.Tests
             Assert.Contains("Finished seeding countries", seeder.Start("Y\n3\n"));
 
             var countries = seeder.Select<Country>("SELECT NameAR, NameEN FROM Country");
-            Assert.Equal(136, countries.Count);
+            Assert.Equal(135, countries.Count);
             Assert.Equal(("النرويج", "Norway"), (countries[^1].NameAR, countries[^1].NameEN));
         }
 
