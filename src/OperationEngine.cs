@@ -1,4 +1,5 @@
 using Bogus;
+using Bogus.Extensions.UnitedKingdom;
 using Dapper;
 using Microsoft.Extensions.Configuration;
 using TorroRex.DataSeeder.Services.Contracts;
