@@ -224,7 +224,7 @@ namespace TorroRex.DataSeeder.Services
 
         private bool IsString(Type type)
         {
-            var _type = IsNullable(type);
+            var _type = UnwrapNullable(type);
 
             // Guid is written as a quoted literal, the same as a string.
             return _type == typeof(string) ||
@@ -233,19 +233,19 @@ namespace TorroRex.DataSeeder.Services
 
         private bool IsBoolean(Type type)
         {
-            return IsNullable(type) == typeof(bool);
+            return UnwrapNullable(type) == typeof(bool);
         }
 
         private bool IsEnum(Type type)
         {
             // For an enum the base type is System.Enum; nullable enums are unwrapped first so they
             // take the numeric path too.
-            return IsNullable(type).BaseType == typeof(Enum);
+            return UnwrapNullable(type).BaseType == typeof(Enum);
         }
 
         private bool IsDate(Type type)
         {
-            var _type = IsNullable(type);
+            var _type = UnwrapNullable(type);
 
             return _type == typeof(DateTime) ||
                    _type == typeof(Date);
@@ -255,7 +255,7 @@ namespace TorroRex.DataSeeder.Services
         /// Returns the underlying type for Nullable&lt;T&gt; and the type itself otherwise; the
         /// type checks above compare against this.
         /// </summary>
-        private Type IsNullable(Type type)
+        private Type UnwrapNullable(Type type)
         {
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Nullable<>))
             {
@@ -267,7 +267,7 @@ namespace TorroRex.DataSeeder.Services
 
         private object GetEnumNumericalValue(object propValue, Type type)
         {
-            type = IsNullable(type);
+            type = UnwrapNullable(type);
 
             // Enums are stored as their underlying integer, so a renamed enum member keeps its
             // stored value.
@@ -282,12 +282,12 @@ namespace TorroRex.DataSeeder.Services
         private IEnumerable<string> GetFileNames(string language, string entity)
         {
 
-            var attachmentBiographicalDirectory = Path.Combine(_attachmentDirectory, language, entity);
-            var attachmentBiographicalFiles = new DirectoryInfo(attachmentBiographicalDirectory)
+            var entityDirectory = Path.Combine(_attachmentDirectory, language, entity);
+            var fileNames = new DirectoryInfo(entityDirectory)
                 .GetFiles()
                 .Select(f => f.Name);
 
-            return attachmentBiographicalFiles;
+            return fileNames;
         }
 
         private string DeleteSql()

@@ -131,8 +131,8 @@ namespace TorroRex.DataSeeder.Services
                 var interestsAttachments = GenerateInterestAttachments(interests);
 
                 //Insert interests attachments
-                var sqlattachments = GenerateInsertSQL<Attachment>(interestsAttachments, "dbo", false);
-                cn.Execute(sqlattachments);
+                var sqlInterestsAttachments = GenerateInsertSQL<Attachment>(interestsAttachments, "dbo", false);
+                cn.Execute(sqlInterestsAttachments);
                 #endregion
 
                 #region BENEFITS
@@ -147,8 +147,8 @@ namespace TorroRex.DataSeeder.Services
                 var benefitsAttachments = GenerateBenefitsAttachments(benefits);
 
                 //Insert benefits attachments
-                var sqlBAttachments = GenerateInsertSQL<Attachment>(benefitsAttachments, "dbo", false);
-                cn.Execute(sqlBAttachments);
+                var sqlBenefitsAttachments = GenerateInsertSQL<Attachment>(benefitsAttachments, "dbo", false);
+                cn.Execute(sqlBenefitsAttachments);
                 #endregion
 
                 #region TAGS
@@ -165,8 +165,8 @@ namespace TorroRex.DataSeeder.Services
                 var benefitsTags = GenerateBenefitTags(benefits.Select(b => b.Id), tags.Select(t => t.Id));
 
                 //Insert benefit tags
-                var sqltags = GenerateInsertSQL(benefitsTags, "dbo", false);
-                cn.Execute(sqltags);
+                var sqlBenefitsTags = GenerateInsertSQL(benefitsTags, "dbo", false);
+                cn.Execute(sqlBenefitsTags);
                 #endregion
 
                 #region FAQ
@@ -180,10 +180,10 @@ namespace TorroRex.DataSeeder.Services
                 faqTags = cn.Query<FAQTag>(sqlFAQTag, commandTimeout: null, buffered: true).ToList();
 
                 //Generate FAQ
-                var generateFAQ = GenerateFAQ(faqTags.Select(b => b.Id));
+                var faqs = GenerateFAQ(faqTags.Select(b => b.Id));
 
                 //Insert FAQ
-                var sqlFAQ = GenerateInsertSQL(generateFAQ, "dbo", false);
+                var sqlFAQ = GenerateInsertSQL(faqs, "dbo", false);
                 cn.Execute(sqlFAQ);
                 #endregion
 
@@ -325,10 +325,10 @@ namespace TorroRex.DataSeeder.Services
             using (var cn = new SqlConnection(_connectionString))
             {
                 var nationalities = GetNationalities();
-                var sqlSettings = GenerateInsertSQL(nationalities, "dbo", false);
+                var sqlNationalities = GenerateInsertSQL(nationalities, "dbo", false);
                 // Nationalities are inserted as plain rows with no Id read back, since nothing
                 // else in this run depends on them.
-                cn.Execute(sqlSettings);
+                cn.Execute(sqlNationalities);
 
                 Console.WriteLine("\nFinished seeding countries\n");
             }
@@ -339,8 +339,8 @@ namespace TorroRex.DataSeeder.Services
             using (var cn = new SqlConnection(_connectionString))
             {
                 var countries = GetCountries();
-                var sqlSettings = GenerateInsertSQL(countries, "dbo", false);
-                cn.Execute(sqlSettings);
+                var sqlCountries = GenerateInsertSQL(countries, "dbo", false);
+                cn.Execute(sqlCountries);
 
                 Console.WriteLine("\nFinished seeding countries\n");
             }
