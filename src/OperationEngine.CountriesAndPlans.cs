@@ -174,7 +174,7 @@ namespace TorroRex.DataSeeder.Services
             // the id at that position. Generate(names.Length) makes exactly one plan per id. A
             // larger count would index past the end of names and throw. Every plan gets a distinct
             // OfferingId in array order, "2000002" first.
-            var primaryPlansFaker = new Faker<PrimaryPlan>()
+            return new Faker<PrimaryPlan>()
                 .RuleFor(x => x.OfferingId, f => names[f.IndexFaker])
                 .RuleFor(x => x.OfferingCode, (f, p) => "C_" + p.OfferingId)
                 .RuleFor(x => x.OfferingShortName, f => new Bogus.DataSets.Lorem("en").Word())
@@ -206,10 +206,6 @@ namespace TorroRex.DataSeeder.Services
                 .RuleFor(x => x.Comment2EN, f => new Bogus.DataSets.Lorem("en").Sentence(8))
                 .RuleFor(x => x.Comment2AR, f => new Bogus.DataSets.Lorem(_locale).Sentence(8))
                 .Generate(names.Length);
-
-            // Generate has already run, so this is a finished list of plans rather than a lazy
-            // sequence.
-            return primaryPlansFaker;
         }
 
         /// <summary>
@@ -232,15 +228,13 @@ namespace TorroRex.DataSeeder.Services
             };
             // Each faker rule runs per generated item, so every mapping gets its own random names
             // and price.
-            var generateCatMappingFaker = new Faker<NumberCategoryMapping>()
+            return new Faker<NumberCategoryMapping>()
                 .RuleFor(x => x.Category, f => catEnum[f.IndexFaker])
                 .RuleFor(x => x.DisplayNameAR, f => new Bogus.DataSets.Lorem(_locale).Word())
                 .RuleFor(x => x.DisplayNameEN, f => new Bogus.DataSets.Lorem("en").Word())
                 .RuleFor(x => x.Price, f => f.Random.Decimal(15, 100))
                 .RuleFor(x => x.IsActive, f => true)
                 .Generate(catEnum.Length);
-
-            return generateCatMappingFaker;
         }
     }
 }

@@ -30,9 +30,7 @@ namespace TorroRex.DataSeeder.Services
                             .RuleFor(x => x.ImageAR, f => $"http://{_webIp}/attachments/ar/interest/{f.PickRandom(fileNamesAr)}")
                             .RuleFor(x => x.Status, f => f.PickRandom<ActiveStatus>());
 
-            // The count of 10 is hard-coded, not taken from names.Length, so both must change
-            // together.
-            return faker.GenerateLazy(10).ToList();
+            return faker.GenerateLazy(names.Length).ToList();
         }
 
         /// <summary>

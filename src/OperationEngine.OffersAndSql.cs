@@ -192,10 +192,9 @@ namespace TorroRex.DataSeeder.Services
                         }
 
                         // handle decimal with a dot
-                        if (propValue is decimal)
+                        if (propValue is decimal number)
                         {
-                            var dot = (decimal)propValue;
-                            valueInsertExpression += $"{dot.ToString(DEF_DECIMAL_SEPARATOR_FORMAT)}, ";
+                            valueInsertExpression += $"{number.ToString(DEF_DECIMAL_SEPARATOR_FORMAT)}, ";
                             continue;
                         }
 
@@ -228,7 +227,7 @@ namespace TorroRex.DataSeeder.Services
 
             // Guid is written as a quoted literal, the same as a string.
             return _type == typeof(string) ||
-                   _type == typeof(Guid);                    //<===== Defect fix#85 add support for guid type
+                   _type == typeof(Guid);
         }
 
         private bool IsBoolean(Type type)
@@ -283,11 +282,9 @@ namespace TorroRex.DataSeeder.Services
         {
 
             var entityDirectory = Path.Combine(_attachmentDirectory, language, entity);
-            var fileNames = new DirectoryInfo(entityDirectory)
+            return new DirectoryInfo(entityDirectory)
                 .GetFiles()
                 .Select(f => f.Name);
-
-            return fileNames;
         }
 
         private string DeleteSql()

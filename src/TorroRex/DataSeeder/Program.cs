@@ -23,11 +23,6 @@ namespace TorroRex.DataSeeder
 
                 IDataSeederEngine dataSeeder = host.Services.GetRequiredService<IDataSeederEngine>();
 
-                // IConfigurationRoot is registered as scoped but resolved here from the root
-                // provider, so this instance lives as long as the host; the JSON file is read now,
-                // and a missing appsettings.json throws into the catch below.
-                IConfigurationRoot config = host.Services.GetRequiredService<IConfigurationRoot>();
-
                 // Seeding starts before the host runs; RunAsync then keeps the process alive until
                 // shutdown.
                 dataSeeder.Start();
